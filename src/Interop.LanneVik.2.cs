@@ -288,5 +288,23 @@ namespace LanneVik {
         public virtual extern bool IsSetPointDirty([In, MarshalAs(UnmanagedType.BStr)] string resourceName, [MarshalAs(UnmanagedType.Struct)] out object pDeviceICDA);
         [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern void GetSetPointDirtyDevice([In, ComAliasName("INSTIFACETYPELIBLib.ENUM_SETPOINTDIRTY")] ENUM_SETPOINTDIRTY DeviceStateMode, [MarshalAs(UnmanagedType.Struct)] out object vDirtyDevices);
+        [method: MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern event ITallalorPicNotifySink_InitConnectionEventHandler InitConnection;
+        [method: MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern event ITallalorPicNotifySink_NotifyCreatedEventHandler NotifyCreated;
+        [method: MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern event ITallalorPicNotifySink_NotifyDeletedEventHandler NotifyDeleted;
+        [method: MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern event ITallalorPicNotifySink_NotifyChangedEventHandler NotifyChanged;
+        [method: MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern event ITallalorPicNotifySink_NotifyMovedEventHandler NotifyMoved;
+        [method: MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern event ITallalorPicNotifySink_NotifyExchangedEventHandler NotifyExchanged;
+        [method: MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern event ITallalorPicNotifySink_NotifySetPointChangedEventHandler NotifySetPointChanged;
+        [method: MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern event ITallalorPicNotifySink_NotifyExecutionCompleteEventHandler NotifyExecutionComplete;
+        [method: MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern event ITallalorPicNotifySink_NotifyStartRunSentEventHandler NotifyStartRunSent;
     }
 }

@@ -1,6 +1,5 @@
 using System.Runtime.InteropServices;
 using AUTOIFACETYPELIBLib;
-using HpChem;
 using INSTIFACETYPELIBLib;
 using SIGNALBUFFERSERVICELib;
 using System;
@@ -93,7 +92,69 @@ namespace LanneVik
     }
 
     [ComVisible(false)]
+    public delegate void ITallalorPicNotifySink_InitConnectionEventHandler(int connectionId, ref string name, ref string description);
+
+    [ComVisible(false)]
+    public delegate void ITallalorPicNotifySink_NotifyCreatedEventHandler(int itemType, string itemName, string parentName, ref object itemData);
+
+    [ComVisible(false)]
+    public delegate void ITallalorPicNotifySink_NotifyDeletedEventHandler(int itemType, string itemName);
+
+    [ComVisible(false)]
+    public delegate void ITallalorPicNotifySink_NotifyChangedEventHandler(int itemType, string itemName, string parentName, ref object itemData);
+
+    [ComVisible(false)]
+    public delegate void ITallalorPicNotifySink_NotifyMovedEventHandler(int itemType, string itemName, string target);
+
+    [ComVisible(false)]
+    public delegate void ITallalorPicNotifySink_NotifyExchangedEventHandler(int itemType, string itemName, string other);
+
+    [ComVisible(false)]
+    public delegate void ITallalorPicNotifySink_NotifySetPointChangedEventHandler(string setPoint);
+
+    [ComVisible(false)]
+    public delegate void ITallalorPicNotifySink_NotifyExecutionCompleteEventHandler(bool success, object result);
+
+    [ComVisible(false)]
     public delegate void ITallalorPicNotifySink_NotifyStartRunSentEventHandler();
+
+    /// <summary>
+    /// The controller's outgoing interface. The Guid must be the one that
+    /// ITallalorPicNotifySink_EventProvider.Init asks the connection point container for.
+    /// </summary>
+    [Guid("439D4531-0F7C-11D6-B578-0060B03D46AD")]
+    [ComImport]
+    public interface ITallalorPicNotifySink
+    {
+        void InitConnection(int connectionId, ref string name, ref string description);
+        void NotifyCreated(int itemType, string itemName, string parentName, ref object itemData);
+        void NotifyDeleted(int itemType, string itemName);
+        void NotifyChanged(int itemType, string itemName, string parentName, ref object itemData);
+        void NotifyMoved(int itemType, string itemName, string target);
+        void NotifyExchanged(int itemType, string itemName, string other);
+        void NotifySetPointChanged(string setPoint);
+        void NotifyExecutionComplete(bool success, object result);
+        void NotifyStartRunSent();
+    }
+
+    /// <summary>
+    /// The .NET form of ITallalorPicNotifySink: the runtime creates the provider named here to
+    /// serve these events.
+    /// </summary>
+    [ComEventInterface(typeof(ITallalorPicNotifySink), typeof(ITallalorPicNotifySink_EventProvider))]
+    [ComVisible(false)]
+    public interface ITallalorPicNotifySink_Event
+    {
+        event ITallalorPicNotifySink_InitConnectionEventHandler InitConnection;
+        event ITallalorPicNotifySink_NotifyCreatedEventHandler NotifyCreated;
+        event ITallalorPicNotifySink_NotifyDeletedEventHandler NotifyDeleted;
+        event ITallalorPicNotifySink_NotifyChangedEventHandler NotifyChanged;
+        event ITallalorPicNotifySink_NotifyMovedEventHandler NotifyMoved;
+        event ITallalorPicNotifySink_NotifyExchangedEventHandler NotifyExchanged;
+        event ITallalorPicNotifySink_NotifySetPointChangedEventHandler NotifySetPointChanged;
+        event ITallalorPicNotifySink_NotifyExecutionCompleteEventHandler NotifyExecutionComplete;
+        event ITallalorPicNotifySink_NotifyStartRunSentEventHandler NotifyStartRunSent;
+    }
 
     /// <summary>
     /// Member order and DispIds must stay exactly as declared. DispId 20 (0x14) is written in
@@ -174,6 +235,17 @@ namespace LanneVik
         /// </summary>
         [DispId(0x19)]
         void DisableLockedMode([In] uint dwCookie);
+    }
+
+    /// <summary>
+    /// `new ChemInstrumentManager()` creates ChemInstrumentManagerClass and offers the controller's
+    /// calls and its events.
+    /// </summary>
+    [Guid("61F3DBA9-56D8-11D5-B52E-0060B03D46AD")]
+    [CoClass(typeof(ChemInstrumentManagerClass))]
+    [ComImport]
+    public interface ChemInstrumentManager : IChemInstrumentManager, ITallalorPicNotifySink_Event
+    {
     }
 
     /// <summary>

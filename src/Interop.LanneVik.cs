@@ -630,5 +630,80 @@ namespace LanneVik
             Finalize();
             GC.SuppressFinalize(this);
         }
+
+        event ITallalorPicNotifySink_InitConnectionEventHandler ITallalorPicNotifySink_Event.InitConnection
+        {
+            add { add_InitConnection(value); }
+            remove { remove_InitConnection(value); }
+        }
+
+        event ITallalorPicNotifySink_NotifyCreatedEventHandler ITallalorPicNotifySink_Event.NotifyCreated
+        {
+            add { add_NotifyCreated(value); }
+            remove { remove_NotifyCreated(value); }
+        }
+
+        event ITallalorPicNotifySink_NotifyDeletedEventHandler ITallalorPicNotifySink_Event.NotifyDeleted
+        {
+            add { add_NotifyDeleted(value); }
+            remove { remove_NotifyDeleted(value); }
+        }
+
+        event ITallalorPicNotifySink_NotifyChangedEventHandler ITallalorPicNotifySink_Event.NotifyChanged
+        {
+            add { add_NotifyChanged(value); }
+            remove { remove_NotifyChanged(value); }
+        }
+
+        event ITallalorPicNotifySink_NotifyMovedEventHandler ITallalorPicNotifySink_Event.NotifyMoved
+        {
+            add { add_NotifyMoved(value); }
+            remove { remove_NotifyMoved(value); }
+        }
+
+        event ITallalorPicNotifySink_NotifyExchangedEventHandler ITallalorPicNotifySink_Event.NotifyExchanged
+        {
+            add { add_NotifyExchanged(value); }
+            remove { remove_NotifyExchanged(value); }
+        }
+
+        event ITallalorPicNotifySink_NotifySetPointChangedEventHandler ITallalorPicNotifySink_Event.NotifySetPointChanged
+        {
+            add { add_NotifySetPointChanged(value); }
+            remove { remove_NotifySetPointChanged(value); }
+        }
+
+        event ITallalorPicNotifySink_NotifyExecutionCompleteEventHandler ITallalorPicNotifySink_Event.NotifyExecutionComplete
+        {
+            add { add_NotifyExecutionComplete(value); }
+            remove { remove_NotifyExecutionComplete(value); }
+        }
+
+        event ITallalorPicNotifySink_NotifyStartRunSentEventHandler ITallalorPicNotifySink_Event.NotifyStartRunSent
+        {
+            add { add_NotifyStartRunSent(value); }
+            remove { remove_NotifyStartRunSent(value); }
+        }
+
+        /// <summary>
+        /// Dispose calls this by name. Every helper still in the list is unadvised before the
+        /// connection point is released; with no connection point held there is nothing to do.
+        /// </summary>
+        public void Finalize()
+        {
+            lock (this)
+            {
+                if (m_ConnectionPoint != null)
+                {
+                    foreach (ITallalorPicNotifySink_SinkHelper tmpEventSinkHelper in m_aEventSinkHelpers)
+                    {
+                        m_ConnectionPoint.Unadvise(tmpEventSinkHelper.m_dwCookie);
+                    }
+                    Marshal.ReleaseComObject(m_ConnectionPoint);
+                    m_ConnectionPoint = null;
+                    m_aEventSinkHelpers = null;
+                }
+            }
+        }
     }
 }
