@@ -96,7 +96,7 @@ namespace LanneVik {
     [ComImport]
     [ClassInterface(ClassInterfaceType.None)]
     [Guid("61F3DBAA-56D8-11D5-B52E-0060B03D46AD")]
-    [TypeLibType(2)]
+    [TypeLibType(TypeLibTypeFlags.FCanCreate)]
     [ComSourceInterfaces(typeof(ITallalorPicNotifySink))]
     public class ChemInstrumentManagerClass : IChemDataAccess, ChemInstrumentManager, ITallalorPicNotifySink_Event, IChemResource, IChemInstrumentManager, IChemInstrumentComponent, IChemDevices {
         [DispId(1610743808)]
@@ -265,10 +265,9 @@ namespace LanneVik {
         public virtual extern int get_Count();
         /// <summary>
         /// The custom marshaler turns the COM enumerator into a managed IEnumerator, which is what
-        /// lets foreach work on the device collection. TypeLibFunc(1) marks the method restricted
-        /// in the type library.
+        /// lets foreach work on the device collection. The method is restricted in the type library.
         /// </summary>
-        [TypeLibFunc(1)]
+        [TypeLibFunc(TypeLibFuncFlags.FRestricted)]
         [MethodImpl(MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.CustomMarshaler, MarshalType = "System.Runtime.InteropServices.CustomMarshalers.EnumeratorToEnumVariantMarshaler, CustomMarshalers, Version=2.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a")]
         public virtual extern IEnumerator GetEnumerator();

@@ -157,11 +157,10 @@ namespace LanneVik
     }
 
     /// <summary>
-    /// Member order and DispIds must stay exactly as declared. DispId 20 (0x14) is written in
-    /// decimal among hex ids, but the sequence is still continuous from 0x13 to 0x15.
+    /// Member order and DispIds must stay exactly as declared.
     /// </summary>
     [Guid("61F3DBA9-56D8-11D5-B52E-0060B03D46AD")]
-    [TypeLibType((short) 4160)]
+    [TypeLibType(TypeLibTypeFlags.FDual | TypeLibTypeFlags.FDispatchable)]
     [ComImport]
     public interface IChemInstrumentManager
     {
@@ -209,10 +208,7 @@ namespace LanneVik
         void RunSingleSample([In] ref SWkl_SampleAttributeInfo pSampleInfo, [In] ref SWkl_InteractiveSampleExecutionInfo pExecParams, [In] ref SWkl_DataAnalysisExecutionInfo2 pNewDAExecInfo);
         [DispId(0x13)]
         void RunWorklistSample([In] ref SWkl_SampleAttributeInfo pSampleInfo, [In] ref SWkl_ExecutionInfo pExecInfo, [In] ref SWkl_DataAnalysisExecutionInfo2 pNewDAExecInfo);
-        /// <summary>
-        /// DispId 20 equals 0x14, which keeps the numbering contiguous.
-        /// </summary>
-        [DispId(20)]
+        [DispId(0x14)]
         void RunWorklistSampleEx([In] ref SWkl_SampleAttributeInfo pSampleInfo, [In] ref SWkl_ExecutionInfo pExecInfo, [In] ref SWkl_NextSampleInfo pNextSampleInfo, [In] ref SWkl_DataAnalysisExecutionInfo2 pNewDAExecInfo);
         [DispId(0x15)]
         Array GetOrderedDevicesList();
