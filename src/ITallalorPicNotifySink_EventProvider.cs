@@ -5,7 +5,7 @@ namespace LanneVik
     using System.Runtime.InteropServices;
     using System.Runtime.InteropServices.ComTypes;
 
-    // Simple sink helper class for ITallalorPicNotifySinkEvents
+    // Simple sink helper class for ITallalorPicNotifySink
     [TypeLibType(TypeLibTypeFlags.FHidden), ClassInterface(ClassInterfaceType.None)]
     public sealed class ITallalorPicNotifySink_SinkHelper : ITallalorPicNotifySink
     {
@@ -192,14 +192,11 @@ namespace LanneVik
 
         private void Init()
         {
-            IConnectionPoint tmp_ConnectionPoint = null;
             // This identifies the outgoing interface whose connection point is requested from the
-            // container. It must match the interface that the sink helper implements, or the
-            // container will not hand back the right connection point.
-            Guid tmpGuid = new Guid(new byte[] { 0x31, 0x45, 0x9d, 0x43, 0x7c, 0xf, 0xd6, 0x11, 0xb5, 0x78, 0x0, 0x60, 0xb0, 0x3d, 0x46, 0xad });
+            // container: the interface that the sink helper implements.
+            Guid tmpGuid = typeof(ITallalorPicNotifySink).GUID;
             // Everything after this call depends on the connection point found here.
-            m_ConnectionPointContainer.FindConnectionPoint(ref tmpGuid, out tmp_ConnectionPoint);
-            m_ConnectionPoint = (IConnectionPoint)tmp_ConnectionPoint;
+            m_ConnectionPointContainer.FindConnectionPoint(ref tmpGuid, out m_ConnectionPoint);
             // Each Init starts an empty list. The list and the connection point are created
             // together and cleared together, so either both are set or both are null.
             m_aEventSinkHelpers = new ArrayList();

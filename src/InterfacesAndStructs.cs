@@ -119,7 +119,7 @@ namespace LanneVik
     public delegate void ITallalorPicNotifySink_NotifyStartRunSentEventHandler();
 
     /// <summary>
-    /// The controller's outgoing interface. The Guid must be the one that
+    /// The controller's outgoing interface. Its Guid is the one that
     /// ITallalorPicNotifySink_EventProvider.Init asks the connection point container for.
     /// </summary>
     [Guid("439D4531-0F7C-11D6-B578-0060B03D46AD")]
