@@ -39,10 +39,6 @@ namespace LanneVik
                 // values that are returned to the component.
                 m_InitConnectionDelegate(connectionId, ref name, ref description);
             }
-            else
-            {
-                return;
-            }
         }
 
         public void NotifyCreated(int itemType, string itemName, string parentName, ref object itemData)
@@ -53,10 +49,6 @@ namespace LanneVik
                 // component gets back.
                 m_NotifyCreatedDelegate(itemType, itemName, parentName, ref itemData);
             }
-            else
-            {
-                return;
-            }
         }
 
         public void NotifyDeleted(int itemType, string itemName)
@@ -64,10 +56,6 @@ namespace LanneVik
             if (m_NotifyDeletedDelegate != null)
             {
                 m_NotifyDeletedDelegate(itemType, itemName);
-            }
-            else
-            {
-                return;
             }
         }
 
@@ -79,10 +67,6 @@ namespace LanneVik
                 // back to the component.
                 m_NotifyChangedDelegate(itemType, itemName, parentName, ref itemData);
             }
-            else
-            {
-                return;
-            }
         }
 
         public void NotifyMoved(int itemType, string itemName, string target)
@@ -90,10 +74,6 @@ namespace LanneVik
             if (m_NotifyMovedDelegate != null)
             {
                 m_NotifyMovedDelegate(itemType, itemName, target);
-            }
-            else
-            {
-                return;
             }
         }
 
@@ -103,10 +83,6 @@ namespace LanneVik
             {
                 m_NotifyExchangedDelegate(itemType, itemName, other);
             }
-            else
-            {
-                return;
-            }
         }
 
         public void NotifySetPointChanged(string setPoint)
@@ -114,10 +90,6 @@ namespace LanneVik
             if (m_NotifySetPointChangedDelegate != null)
             {
                 m_NotifySetPointChangedDelegate(setPoint);
-            }
-            else
-            {
-                return;
             }
         }
 
@@ -129,10 +101,6 @@ namespace LanneVik
                 // means the notification is ignored.
                 m_NotifyExecutionCompleteDelegate(success, result);
             }
-            else
-            {
-                return;
-            }
         }
 
         public void NotifyStartRunSent()
@@ -142,10 +110,6 @@ namespace LanneVik
                 // This notification has no arguments, so only the fact that it fired reaches the
                 // handler.
                 m_NotifyStartRunSentDelegate();
-            }
-            else
-            {
-                return;
             }
         }
 
