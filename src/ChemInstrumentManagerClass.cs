@@ -2,7 +2,6 @@ using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Collections;
-using System.Collections.Generic;
 using HpChemIfc;
 using AUTOIFACETYPELIBLib;
 using INSTIFACETYPELIBLib;

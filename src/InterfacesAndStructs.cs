@@ -1,6 +1,4 @@
 using System.Runtime.InteropServices;
-using AUTOIFACETYPELIBLib;
-using INSTIFACETYPELIBLib;
 using SIGNALBUFFERSERVICELib;
 using System;
 
